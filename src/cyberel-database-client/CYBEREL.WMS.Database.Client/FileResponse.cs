@@ -1,0 +1,10 @@
+namespace CYBEREL.WMS.Database.Client
+{
+    using System;
+
+    [Serializable]
+    public class FileResponse
+    {
+        public byte[] FileByteArray { get; set; }
+    }
+}
