@@ -24,7 +24,7 @@ namespace CYBEREL.WMS.Database.Client
                     .Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase),
                     "CYBEREL.WMS.Config");
 
-                _configPath = _configPath.Replace("file:\\", "");
+                _configPath = _configPath.Replace("file:\\", "").Replace("file:", "");
 
                 if (!File.Exists(_configPath))
                 {
