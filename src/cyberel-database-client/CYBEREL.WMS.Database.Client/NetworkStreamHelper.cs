@@ -13,15 +13,12 @@ namespace CYBEREL.WMS.Database.Client
         {
             MemoryStream data = new MemoryStream();
             byte[] buffer = new byte[8192];
-            int read;
+            int read, end = -1;
 
-            while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
+            while (end < 0 && (read = stream.Read(buffer, 0, buffer.Length)) > 0)
             {
-                int end = Array.IndexOf(buffer, (byte)EndMarker, 0, read);
+                end = Array.IndexOf(buffer, (byte)EndMarker, 0, read);
                 data.Write(buffer, 0, end < 0 ? read : end);
-
-                if (end >= 0)
-                    break;
             }
 
             return Encoding.UTF8.GetString(data.ToArray());
