@@ -36,9 +36,9 @@ namespace CYBEREL.WMS.Database.Client
         public Config()
         {
             this.Client_Port = 12222;
-            this.Client_IP = new IPEndPoint(Dns.GetHostEntry(string.Empty)
+            this.Client_IP = Dns.GetHostEntry(string.Empty)
                     .AddressList.Last(x => x.AddressFamily == System.Net.Sockets.AddressFamily
-                    .InterNetwork), this.Client_Port).Address.ToString();
+                    .InterNetwork).ToString();
 
             this.LocationStrFormat = string.Empty;
             this.LocationDisplayFormat = string.Empty;
